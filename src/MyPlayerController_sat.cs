@@ -1,0 +1,218 @@
+using Character;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Variant with no win or scene load: finishing opens Room06's BlockWall instead.
+/// </summary>
+public class MyPlayerController_sat : MonoBehaviour {
+
+	
+	private float startTime;
+	private float textLifetime;
+	public bool Using;
+	public int Objective;
+	public int numClothes;
+	public string currRoom;
+	public GameObject[] Rooms;
+	private int numRooms;
+	private bool Yawned;
+	private Animator animator;
+	private Animator UI_Anim;
+	private AudioSource[] aud;
+	
+	public AudioSource tRun;
+	public AudioSource tJump;
+	public AudioSource tYawn;
+	public AudioSource tClothes;
+	public AudioSource tZipper;
+	public AudioSource tTimmy;
+	public GameObject movie;
+	public Text countText;
+	public Image black;
+	public Text timeText;
+	string timeLeftMinutes;
+	string timeLeftSeconds;
+	public float timeLeft;
+	public Font myFont;
+	GameObject BlockWall;
+	public GUIStyle myGUIStyle;
+	
+	// Use this for initialization
+	void Start () {
+		Rooms = GameObject.FindGameObjectsWithTag ("RoomCollider");
+		numRooms = Rooms.Length;
+		animator = GetComponent<Animator> ();
+		UI_Anim = GameObject.Find ("Ui").GetComponent<Animator> ();
+		numClothes = 0;
+		setCountText (-1);
+		// Large enough that the missed-bus text is effectively never reached.
+		timeLeft = 99999;
+		
+		Objective = 0;
+		textLifetime = 5.0f;
+		black.gameObject.SetActive (false);
+		aud = GetComponents<AudioSource> ();
+		// Must match the order of AudioSources on the player.
+		tRun = aud [0];
+		tJump = aud [1];
+		tYawn = aud [2];
+		tZipper = aud [3];
+		tClothes = aud [4];
+		tTimmy = aud [5];
+		setCountText (5);
+		Yawned = false;
+		BlockWall = GameObject.Find ("Room06Coll").transform.FindChild ("Room06/BlockWall").gameObject;
+		movie = GameObject.Find ("Canvas").transform.FindChild ("Movie").gameObject;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (currRoom != null) {
+			checkRoom ();
+		}
+		
+		bool w = Input.GetKey (KeyCode.A);
+		
+		
+		
+		bool h = Input.GetKey (KeyCode.D);
+		
+		
+		
+		bool f = Input.GetKey (KeyCode.W);
+		
+		bool j = Input.GetKey (KeyCode.S);
+		if (f || w || j || h) {
+			if (!tRun.isPlaying) {
+				tRun.Play ();	
+				
+			}
+		}
+		if (!f && !w && !j && !h) {
+			if (tRun.isPlaying) {
+				tRun.Stop ();	
+			}
+		}
+		
+		if (tJump.isPlaying) {
+			tRun.Stop ();
+		}
+		
+		// Movement is blocked until WakeUp ends; the yawn plays once during it.
+		if (!animator.GetCurrentAnimatorStateInfo (0).IsName ("WakeUp")) {
+			if( GameObject.Find ("Canvas").transform.FindChild ("WeekDay").gameObject.activeSelf){
+				GameObject.Find ("Canvas").transform.FindChild ("WeekDay").gameObject.SetActive (false);
+			}
+			KeyboardController.Move (transform);
+			
+			
+			
+			animator.SetBool ("PressA", w);
+			animator.SetBool ("PressS", j);
+			animator.SetBool ("PressD", h);
+			animator.SetBool ("PressW", f);
+		}else if (!tYawn.isPlaying && !Yawned) {
+			Yawned = true;	
+			tYawn.Play ();
+		}
+		timeLeft -= Time.deltaTime;
+		// 99999 s shows as 1666:39 at start.
+		timeLeftMinutes = Mathf.Floor(timeLeft / 60).ToString("0");
+		timeLeftSeconds = Mathf.Floor(timeLeft % 60).ToString("00");
+		
+		// Held state, read by interactables each physics step inside their trigger.
+		Using = Input.GetKey (KeyCode.E);
+		if (Objective ==1 ) {
+			
+			UI_Anim.SetBool("Obj1", true);
+			
+		} else if (Objective == 2) {
+			UI_Anim.SetBool("Obj2", true);
+			
+		} else if (Objective == 3) {
+			UI_Anim.SetBool("Obj3", true);
+			
+		}else if (Objective == 4) {
+			UI_Anim.SetBool("Obj4", true);
+			// Kitchen dog hidden after feeding, repeated each frame at Objective 4.
+			GameObject.Find ("Room03Coll").transform.FindChild ("Room03/Dog_p_1").gameObject.SetActive (false);
+		}else if (Objective == 5) {
+			UI_Anim.SetBool("Obj5", true);
+		}
+		// Clears hints textLifetime seconds after the last one set.
+		if (Time.time - startTime >=textLifetime) {
+			setCountText (-1);
+			black.gameObject.SetActive (false);
+		}
+		// With no win flag this check repeats every frame; deactivating an inactive object changes
+		// nothing.
+		if(currRoom == "Room06Coll" && Objective == 5){
+			BlockWall.SetActive(false);
+		}
+	}	
+	
+	void checkRoom(){
+		foreach (GameObject room in Rooms) {
+			// Room collider names need six or more characters; the prefix names the visual child
+			// shown only for currRoom.
+			string prefix = room.gameObject.name.Substring (0, 6);
+			if(currRoom == room.gameObject.name){
+				room.transform.FindChild(prefix).gameObject.SetActive(true);
+			}else{
+				room.transform.FindChild(prefix).gameObject.SetActive(false);
+			}
+		}
+	}
+	
+	void OnGUI()
+	{ 
+		if (timeLeft > 0) {
+			myGUIStyle.fontSize = 20;
+			myGUIStyle.normal.textColor = Color.white;
+			GUI.Label(new Rect(Screen.width  /2, 17, 160, 50), timeLeftMinutes + ":" + timeLeftSeconds,myGUIStyle);
+		} else {
+			myGUIStyle.fontSize = 20;
+			myGUIStyle.normal.textColor = Color.white;
+			GUI.Label(new Rect(Screen.width  /2, 17, 160, 50), "You Missed The Bus, Timmy...",myGUIStyle);
+		}
+		
+		
+	}
+	
+	/// <summary>
+	/// 0–4 hint the pending step with a voice line, 5 shows controls silently, others clear.
+	/// </summary>
+	public void setCountText(int phrase){
+		if (phrase == 0) {
+			countText.text = "Get Dressed First, Timmy!";
+			tTimmy.Play();
+		}else if (phrase == 1) {
+			countText.text = "Don't Forget To Brush, Timmy!";
+			tTimmy.Play();
+		}
+		else if (phrase == 2) {
+			countText.text = "Eat Your Breakfast, Timmy!";
+			tTimmy.Play();
+		}
+		else if (phrase == 3) {
+			countText.text = "Feed The Dog Before You Leave, Timmy!";
+			tTimmy.Play();
+		}
+		else if (phrase == 4) {
+			countText.text = "Don't Forget Your Backpack, Timmy!";
+			tTimmy.Play();
+		}else if (phrase == 5) {
+			countText.text = "Press WASD To move, E to Interact/Pickup, And Space To Jump!";
+		}else{
+			countText.text = string.Empty;
+		}
+		
+		if (countText.text != string.Empty) {
+			startTime = Time.time;
+			black.gameObject.SetActive (true);
+			
+		}
+		
+	}
+}
