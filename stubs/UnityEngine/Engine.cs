@@ -10,6 +10,7 @@ namespace UnityEngine {
 
 	public static class Engine {
 		private static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)> ();
+		private static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo> ();
 
 		/// <summary>Empties the scene and resets time, keys, labels, assets and the level asked for.</summary>
 		public static void Clear () {
@@ -85,7 +86,10 @@ namespace UnityEngine {
 
 		/// <summary>Calls the script's method of that name, private ones too, as the engine does.</summary>
 		private static void Send (MonoBehaviour target, string message, params object[] arguments) {
-			MethodInfo method = target.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			(Type, string) key = (target.GetType (), message);
+			if (!methods.TryGetValue (key, out MethodInfo method)) {
+				method = methods [key] = key.Item1.GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			}
 			try {
 				method?.Invoke (target, method.GetParameters ().Length == 0 ? null : arguments);
 			} catch (TargetInvocationException e) {
