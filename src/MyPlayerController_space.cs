@@ -84,7 +84,6 @@ public class MyPlayerController_space : MonoBehaviour {
     tZipper=aud[3];
     tClothes=aud[4];
     tTimmy = aud[5];
-    // Phrase 5 falls through to the empty case in this class, so no reminder is shown at start.
     setCountText(5);
 
     Yawned = false;
@@ -263,8 +262,7 @@ public class MyPlayerController_space : MonoBehaviour {
         }
             //wrong objective, remind timmy
         else if (player.gameObject.CompareTag("cerealPiece") && Objective != 2){
-            // Shows the reminder matching the current objective; Objective 5 has no phrase and
-            // gives empty text.
+            // Shows the reminder matching the current objective; Objective 5 shows the controls.
             setCountText(Objective);
         }
     }
@@ -296,6 +294,10 @@ public class MyPlayerController_space : MonoBehaviour {
         {
             countText.text = "Don't Forget Your Backpack, Timmy!";
             tTimmy.Play();
+        }
+        else if (phrase == 5)
+        {
+            countText.text = "Press WASD To move, E to Interact/Pickup, And Space To Jump!";
         }
         else
         {

@@ -3,7 +3,7 @@ using UnityEngine.UI; //Text
 
 /// <summary>
 /// Player script for the west level; the same win flow as the super level, but it loads
-/// timmyThroughTime and shows no reminder text.
+/// timmyThroughTime.
 /// </summary>
 public class MyPlayerController_west : MonoBehaviour {
     private bool win = false;
@@ -80,7 +80,6 @@ public class MyPlayerController_west : MonoBehaviour {
     tZipper=aud[3];
     tClothes=aud[4];
     tTimmy = aud[5];
-    // setCountText here only handles -1, so this leaves the text as it is.
     setCountText(5);
 
     Yawned = false;
@@ -250,8 +249,36 @@ public class MyPlayerController_west : MonoBehaviour {
 
     //timmy text Play, and creates a lifetime for the text
     public void setCountText(int phrase){
-        // Only clearing is handled; any other phrase leaves the current text in place.
-        if (phrase == -1)
+        if (phrase == 0)
+        {
+            countText.text = "Get Dressed First, Timmy!";
+            tTimmy.Play();
+        }
+        else if (phrase == 1)
+        {
+            countText.text = "Don't Forget To Brush, Timmy!";
+            tTimmy.Play();
+        }
+        else if (phrase == 2)
+        {
+            countText.text = "Eat Your Breakfast, Timmy!";
+            tTimmy.Play();
+        }
+        else if (phrase == 3)
+        {
+            countText.text = "Feed The Dog Before You Leave, Timmy!";
+            tTimmy.Play();
+        }
+        else if (phrase == 4)
+        {
+            countText.text = "Don't Forget Your Backpack, Timmy!";
+            tTimmy.Play();
+        }
+        else if (phrase == 5)
+        {
+            countText.text = "Press WASD To move, E to Interact/Pickup, And Space To Jump!";
+        }
+        else
         {
             countText.text = string.Empty;
         }

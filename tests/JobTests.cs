@@ -75,11 +75,7 @@ public class JobTests {
 		Assert.Equal (missed, GUI.Drawn.Single () == "You Missed The Bus, Timmy...");
 	}
 
-	[Theory]
-	[InlineData ("base")]
-	[InlineData ("lava")]
-	[InlineData ("sat")]
-	[InlineData ("super")]
+	[Theory, MemberData (nameof (AllLevels))]
 	public void HintsShowTheControlsThenTheDueStepAndClear (string level) {
 		Level.Build (level);
 		Level.Hold ("wait", Level.frame);
