@@ -139,9 +139,10 @@ public class JobTests {
 		Play.Stages (level, 5);
 		Play.WalkTo (48);
 		Assert.False (Play.Canvas ("Movie").activeSelf);
-		while (!Play.Canvas ("Movie").activeSelf) {
+		for (int i = 0; i < 100 && !Play.Canvas ("Movie").activeSelf; i++) {
 			Level.Hold ("d", Level.frame);
 		}
+		Assert.True (Play.Canvas ("Movie").activeSelf);
 		Vector3 won = Level.player.transform.position;
 		string label = GUI.Drawn.Single ();
 		Level.Hold ("a+space", 6.9f);
