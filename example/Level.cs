@@ -23,9 +23,6 @@ public static class Level {
 
 	/// <summary>Builds the level: base (MyPlayerController, Interactable, RoomEnter) or the classes with its suffix.</summary>
 	public static void Build (string level) {
-		if (!Names.Contains (level)) {
-			throw new ArgumentException ("no level " + level);
-		}
 		string suffix = level == "base" ? "" : "_" + level;
 		Func<string, Type> script = name => typeof (RoomEnter).Assembly.GetType (name + suffix, true);
 		interactable = script ("Interactable");
@@ -148,7 +145,6 @@ public static class Level {
 		for (int i = 0; i < Math.Round (seconds / frame) && Application.requestedLevel == null; i++) {
 			Engine.Step (frame);
 		}
-		Input.Held.Clear ();
 	}
 
 	/// <summary>Reads one line, "KEYS SECONDS" or "wait SECONDS", and plays it.</summary>
