@@ -32,7 +32,7 @@ namespace Character {
 			// Standing is having no vertical velocity; the body only has that on the ground.
 			Rigidbody body = transform.GetComponent<Rigidbody> ();
 			if (Input.GetKey (KeyCode.Space) && body.velocity.y == 0) {
-				body.velocity.y = jumpSpeed;
+				body.velocity = new Vector3 (body.velocity.x, jumpSpeed, body.velocity.z);
 				// The controllers take the AudioSources in the order run, jump, yawn, zipper,
 				// clothes, Timmy.
 				transform.GetComponents<AudioSource> () [1].Play ();

@@ -67,21 +67,22 @@ namespace UnityEngine {
 	/// <summary>Falls under gravity and stands on the height at which it started.</summary>
 	public class Rigidbody : Component {
 		public const float gravity = 9.81f;
-		public Vector3 velocity;
+		public Vector3 velocity { get; set; }
 		private float? ground;
 
 		internal void Step (float seconds) {
-			Vector3 p = transform.position;
+			Vector3 p = transform.position, v = velocity;
 			ground = ground ?? p.y;
-			if (p.y > ground || velocity.y > 0) {
-				velocity.y -= gravity * seconds;
+			if (p.y > ground || v.y > 0) {
+				v.y -= gravity * seconds;
 			}
-			p = p + velocity * seconds;
+			p = p + v * seconds;
 			if (p.y <= ground) {
 				p.y = ground.Value;
-				velocity.y = 0;
+				v.y = 0;
 			}
 			transform.position = p;
+			velocity = v;
 		}
 	}
 

@@ -94,7 +94,7 @@ namespace UnityEngine {
 		private Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform> ();
 
-		public Vector3 position;
+		public Vector3 position { get; set; }
 		public Quaternion rotation = Quaternion.identity;
 
 		public Transform parent {
