@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -32,6 +33,11 @@ public class JobTests {
 		Assert.Equal (start.x + 5, Level.player.transform.position.x, 0.15f);
 		Assert.Equal (start.z + 5, Level.player.transform.position.z, 0.15f);
 		Assert.True (Play.Sound ("run"));
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
+		string status = Level.Status ();
+		CultureInfo.CurrentCulture = culture;
+		Assert.Contains (string.Format (CultureInfo.InvariantCulture, " pos=({0:0.0}, {1:0.0}, {2:0.0}) ", start.x + 5, start.y, start.z + 5), status);
 		Assert.True (animator.GetBool ("PressD") && animator.GetBool ("PressW"));
 		Assert.False (animator.GetBool ("PressA") || animator.GetBool ("PressS"));
 		Level.Hold ("a+s", Level.frame);

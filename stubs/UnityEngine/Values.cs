@@ -2,6 +2,7 @@
 // values, assets, input, time, the GUI and level loading.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine {
 
@@ -10,7 +11,7 @@ namespace UnityEngine {
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
-		public override string ToString () { return string.Format ("({0:0.0}, {1:0.0}, {2:0.0})", x, y, z); }
+		public override string ToString () { return string.Format (CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0}, {2:0.0})", x, y, z); }
 	}
 
 	public struct Quaternion {
