@@ -76,24 +76,24 @@ public class MyPlayerController_lava : MonoBehaviour {
 				checkRoom ();
 			}
 			
-			bool w = Input.GetKey (KeyCode.A);
+			bool aKey = Input.GetKey (KeyCode.A);
 			
 			
 			
-			bool h = Input.GetKey (KeyCode.D);
+			bool dKey = Input.GetKey (KeyCode.D);
 			
 			
 			
-			bool f = Input.GetKey (KeyCode.W);
+			bool wKey = Input.GetKey (KeyCode.W);
 			
-			bool j = Input.GetKey (KeyCode.S);
-			if (f || w || j || h) {
+			bool sKey = Input.GetKey (KeyCode.S);
+			if (wKey || aKey || sKey || dKey) {
 				if (!tRun.isPlaying) {
 					tRun.Play ();	
 					
 				}
 			}
-			if (!f && !w && !j && !h) {
+			if (!wKey && !aKey && !sKey && !dKey) {
 				if (tRun.isPlaying) {
 					tRun.Stop ();	
 				}
@@ -112,10 +112,10 @@ public class MyPlayerController_lava : MonoBehaviour {
 				
 				
 				
-				animator.SetBool ("PressA", w);
-				animator.SetBool ("PressS", j);
-				animator.SetBool ("PressD", h);
-				animator.SetBool ("PressW", f);
+				animator.SetBool ("PressA", aKey);
+				animator.SetBool ("PressS", sKey);
+				animator.SetBool ("PressD", dKey);
+				animator.SetBool ("PressW", wKey);
 			}else if (!tYawn.isPlaying && !Yawned) {
 				Yawned = true;	
 				tYawn.Play ();
