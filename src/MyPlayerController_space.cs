@@ -206,15 +206,15 @@ public class MyPlayerController_space : MonoBehaviour {
 
     //sets room visability
     void checkRoom(){
-        foreach(GameObject name in Rooms){
+        foreach(GameObject room in Rooms){
             // Assumes collider names are at least six characters long, e.g. Room06Coll maps to its
             // child Room06.
-            string roomName = name.gameObject.name.Substring(0,6);
-            if(currRoom == name.gameObject.name){
-                name.transform.FindChild(roomName).gameObject.SetActive(true);
+            string roomName = room.gameObject.name.Substring(0,6);
+            if(currRoom == room.gameObject.name){
+                room.transform.FindChild(roomName).gameObject.SetActive(true);
             }
             else{
-                name.transform.FindChild(roomName).gameObject.SetActive(false);
+                room.transform.FindChild(roomName).gameObject.SetActive(false);
             }
         }
     }
@@ -237,8 +237,8 @@ public class MyPlayerController_space : MonoBehaviour {
         }
     }
     
-     void OnCollisionEnter(Collision player){
-        if (player.gameObject.CompareTag("alienShip")){
+     void OnCollisionEnter(Collision col){
+        if (col.gameObject.CompareTag("alienShip")){
             // Loads the next scene immediately, with no win delay or objective check.
             Application.LoadLevel("timmyInSpaceSplash");
         }
@@ -246,14 +246,14 @@ public class MyPlayerController_space : MonoBehaviour {
     }
     
     //cereal pickup (if objective correct)
-    void OnTriggerEnter(Collider player){
+    void OnTriggerEnter(Collider col){
         //cereal pickup
-        if (player.gameObject.CompareTag("cerealPiece") && Objective == 2){
+        if (col.gameObject.CompareTag("cerealPiece") && Objective == 2){
             // Counts only while Objective is 2; the tenth piece moves the objective on to 3.
             cerealCounter++;
 
             // Hiding the piece stops it from triggering again and being counted twice.
-            player.gameObject.SetActive(false);
+            col.gameObject.SetActive(false);
             
             if (cerealCounter == 10)
             {
@@ -261,7 +261,7 @@ public class MyPlayerController_space : MonoBehaviour {
             }
         }
             //wrong objective, remind timmy
-        else if (player.gameObject.CompareTag("cerealPiece") && Objective != 2){
+        else if (col.gameObject.CompareTag("cerealPiece") && Objective != 2){
             // Shows the reminder matching the current objective; Objective 5 shows the controls.
             setCountText(Objective);
         }

@@ -228,14 +228,14 @@ public class MyPlayerController_super : MonoBehaviour {
 
     //sets room visability
     void checkRoom(){
-        foreach(GameObject name in Rooms){
+        foreach(GameObject room in Rooms){
             // Room collider names need at least six characters, matching a child with that prefix.
-            string roomName = name.gameObject.name.Substring(0,6);
-            if(currRoom == name.gameObject.name){
-                name.transform.FindChild(roomName).gameObject.SetActive(true);
+            string roomName = room.gameObject.name.Substring(0,6);
+            if(currRoom == room.gameObject.name){
+                room.transform.FindChild(roomName).gameObject.SetActive(true);
             }
             else{
-                name.transform.FindChild(roomName).gameObject.SetActive(false);
+                room.transform.FindChild(roomName).gameObject.SetActive(false);
             }
         }
     }

@@ -219,14 +219,14 @@ public class MyPlayerController_west : MonoBehaviour {
 
     //sets room visability
     void checkRoom(){
-        foreach(GameObject name in Rooms){
+        foreach(GameObject room in Rooms){
             // Relies on each collider's first six name characters naming its visible room child.
-            string roomName = name.gameObject.name.Substring(0,6);
-            if(currRoom == name.gameObject.name){
-                name.transform.FindChild(roomName).gameObject.SetActive(true);
+            string roomName = room.gameObject.name.Substring(0,6);
+            if(currRoom == room.gameObject.name){
+                room.transform.FindChild(roomName).gameObject.SetActive(true);
             }
             else{
-                name.transform.FindChild(roomName).gameObject.SetActive(false);
+                room.transform.FindChild(roomName).gameObject.SetActive(false);
             }
         }
     }
