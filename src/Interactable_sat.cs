@@ -118,13 +118,13 @@ public class Interactable_sat : MonoBehaviour {
 
                 // The dog appears only after feeding, at DogSpawn under Room05, with its
                 // DinnerBell animation and sound.
-                GameObject Dog = Resources.Load<GameObject>("DogBase/Dog_p");
-                GameObject o = (GameObject)GameObject.Instantiate(Dog, GameObject.Find("DogSpawn").transform.position, GameObject.Find("DogSpawn").transform.rotation);
-                o.transform.parent = GameObject.Find("Room05").transform;
-                o.gameObject.GetComponent<Animator>().SetBool("DinnerBell",true);
+                GameObject dogPrefab = Resources.Load<GameObject>("DogBase/Dog_p");
+                GameObject dog = (GameObject)GameObject.Instantiate(dogPrefab, GameObject.Find("DogSpawn").transform.position, GameObject.Find("DogSpawn").transform.rotation);
+                dog.transform.parent = GameObject.Find("Room05").transform;
+                dog.gameObject.GetComponent<Animator>().SetBool("DinnerBell",true);
 
-                AudioSource dog = o.gameObject.GetComponent<AudioSource>();
-                dog.Play();
+                AudioSource dogAudio = dog.gameObject.GetComponent<AudioSource>();
+                dogAudio.Play();
             }
             else if (moveScript.Objective < 3)
             {

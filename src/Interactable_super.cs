@@ -100,12 +100,12 @@ public class Interactable_super : MonoBehaviour {
 					stop = true;
 					script.Objective++;
 					
-				GameObject pfTemp = (GameObject)Resources.Load<GameObject>("DogBase/Dog_p");
-				GameObject Temp = (GameObject)Instantiate(pfTemp, GameObject.Find("DogSpawn").transform.position, GameObject.Find("DogSpawn").transform.rotation);
-				Temp.transform.parent = GameObject.Find("Room05").transform;
-				Temp.gameObject.GetComponent<Animator>().SetBool("DinnerBell", true);
-				AudioSource	x = Temp.gameObject.GetComponent<AudioSource>();
-				x.Play();
+				GameObject dogPrefab = Resources.Load<GameObject>("DogBase/Dog_p");
+				GameObject dog = (GameObject)Instantiate(dogPrefab, GameObject.Find("DogSpawn").transform.position, GameObject.Find("DogSpawn").transform.rotation);
+				dog.transform.parent = GameObject.Find("Room05").transform;
+				dog.gameObject.GetComponent<Animator>().SetBool("DinnerBell", true);
+				AudioSource	dogAudio = dog.gameObject.GetComponent<AudioSource>();
+				dogAudio.Play();
 			} else if (script.Objective < 3) {
 				script.setCountText(script.Objective);
 				}
