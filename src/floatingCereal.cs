@@ -9,7 +9,7 @@ public class floatingCereal : MonoBehaviour {
 
     private float maxUpAndDown = 7.0f;      //floats 7 up and 7 down, so 14 total
     private float speed = 190.0f;
-    protected float toDegrees = Mathf.PI / 180f;
+    protected float toRadians = Mathf.Deg2Rad;
 
     void Start(){
 
@@ -27,6 +27,6 @@ public class floatingCereal : MonoBehaviour {
         }
         // The height is absolute, not relative to the start; the piece swings 7 units either side
         // of -270.
-        transform.position = new Vector3(transform.position.x, -270 + maxUpAndDown * Mathf.Sin (angle * toDegrees)  , transform.position.z);
+        transform.position = new Vector3(transform.position.x, -270 + maxUpAndDown * Mathf.Sin (angle * toRadians)  , transform.position.z);
 	}
 }

@@ -34,6 +34,7 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public const float PI = (float)Math.PI;
+		public const float Deg2Rad = PI / 180f;
 		public static float Floor (float f) { return (float)Math.Floor (f); }
 		public static float Sin (float f) { return (float)Math.Sin (f); }
 	}
