@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of ../shared/JOBS.md, each playing its level by held keys.</summary>
+/// <summary>One test for each thing the game does, each playing its level by held keys.</summary>
 public class JobTests {
 
 	public static TheoryData<string> AllLevels = new TheoryData<string> (Level.Names);
